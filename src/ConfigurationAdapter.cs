@@ -182,7 +182,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
         /// <summary>
         /// Writes the active installed rttm version number to the torneTec configuration file.
         /// </summary>
-        /// <param name="version">Current version number.</param>
+        /// <param name="version">Current version number; null stores an empty Id, which matches no version.</param>
         /// <returns>If write is succesfull return true; otherwise false.</returns>
         public static bool WriteCurrentRTTMInstallation(Version version)
         {
@@ -192,7 +192,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
                 WriteSettings writeCfg = new WriteSettings();
 
                 // string to byte array
-                byte[] bytes = System.Text.Encoding.UTF8.GetBytes(version.ToString());
+                byte[] bytes = System.Text.Encoding.UTF8.GetBytes(version?.ToString() ?? string.Empty);
                 // byte array to base64 string
                 string id = Convert.ToBase64String(bytes);
                 
@@ -210,8 +210,9 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
         /// <summary>
         /// Read additional module path from the torneTec configuration file 
         /// </summary>
+        /// <param name="keepEmptyEntries">If true, empty entries are kept in the array; otherwise they are skipped.</param>
         /// <returns>If Read successful return true; otherwise false.</returns>
-        public static bool ReadModulePaths(out string[] value)
+        public static bool ReadModulePaths(out string[] value, bool keepEmptyEntries)
         {
             
             List<string> modulesPaths = new List<string>();
@@ -229,7 +230,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
                     // read the values of the entyy
                     string value_tmp = readCfg.ReadString("RealTimeTestManager\\ModulePaths", names.Item(i), "");
                     // if value is not empty insert the value in the array
-                    if(value_tmp != string.Empty)
+                    if(keepEmptyEntries || value_tmp != string.Empty)
                     {
                         modulesPaths.Add(value_tmp);
                     }
@@ -372,18 +373,21 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
         /// <summary>
         /// Read the layout of the userinterface form the torneTec configuration file.
         /// </summary>
-        /// <param name="value">Populated string with the userinterface layout.</param>
+        /// <param name="dockLayout">Populated string with the layout of the dock panels.</param>
+        /// <param name="barLayout">Populated string with the layout of the bars.</param>
         /// <returns>If Read successful return true; otherwise false.</returns>
-        public static bool ReadLayout(out string value)
+        public static bool ReadLayout(out string dockLayout, out string barLayout)
         {
             bool returnValue = true;
-            value = string.Empty;
+            dockLayout = string.Empty;
+            barLayout = string.Empty;
             try
             {
                 ReadSettings readCfg = new ReadSettings();
                 // An absent layout gives an empty string with a true result, so callers must treat
                 // empty as no saved layout.
-                value = readCfg.ReadString("RealTimeTestManager", "DockingLayout", "");
+                dockLayout = readCfg.ReadString("RealTimeTestManager", "DockingLayout", "");
+                barLayout = readCfg.ReadString("RealTimeTestManager", "BarLayout", "");
             }
             catch (Exception)
             {
@@ -395,15 +399,17 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
         /// <summary>
         /// Write the layout of the userinterface to the torneTec configuration file.
         /// </summary>
-        /// <param name="value">String with the userinterface layout.</param>
+        /// <param name="dockLayout">String with the layout of the dock panels.</param>
+        /// <param name="barLayout">String with the layout of the bars.</param>
         /// <returns>If write successful return true; other wise false.</returns>
-        public static bool WriteLayout(string value)
+        public static bool WriteLayout(string dockLayout, string barLayout)
         {
             bool returnValue = true;
             try
             {
                 WriteSettings writeCfg = new WriteSettings();
-                writeCfg.WriteString("RealTimeTestManager", "DockingLayout", value);
+                writeCfg.WriteString("RealTimeTestManager", "DockingLayout", dockLayout);
+                writeCfg.WriteString("RealTimeTestManager", "BarLayout", barLayout);
                 writeCfg.Save();
             }
             catch (Exception)
@@ -449,6 +455,53 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
                 WriteSettings writeCfg = new WriteSettings();
                 writeCfg.WriteString("RealTimeTestManager", "EditorPath", value);
                 writeCfg.Save();
+            }
+            catch (Exception)
+            {
+                returnValue = false;
+            }
+            return returnValue;
+        }
+
+        /// <summary>
+        /// Read the flags to determine whether to seek platforms at RTTM start.
+        /// </summary>
+        /// <param name="autoSearch">Populated flag: seek platforms on startup.</param>
+        /// <param name="overrideOption">Populated flag: this option overrides the platforms' own search option.</param>
+        /// <returns>If Read successful return true; otherwise false.</returns>
+        public static bool ReadSeekPlatformsOnStartup(out bool autoSearch, out bool overrideOption)
+        {
+            bool returnValue = true;
+            autoSearch = false;
+            overrideOption = false;
+            try
+            {
+                ReadSettings readCfg = new ReadSettings();
+                // Only the exact text "true" sets a flag.
+                autoSearch = readCfg.ReadString("RealTimeTestManager", "SeekPlatformsOnStartup", "false") == "true";
+                overrideOption = readCfg.ReadString("RealTimeTestManager", "OverrideSeekPlatformsOnStartup", "false") == "true";
+            }
+            catch (Exception)
+            {
+                returnValue = false;
+            }
+            return returnValue;
+        }
+
+        /// <summary>
+        /// Read the flag to determine whether the view settings are saved at RTTM exit.
+        /// </summary>
+        /// <param name="saveLayout">Populated flag: save the layout of the userinterface.</param>
+        /// <returns>If Read successful return true; otherwise false.</returns>
+        public static bool ReadSaveViewSettings(out bool saveLayout)
+        {
+            bool returnValue = true;
+            saveLayout = false;
+            try
+            {
+                ReadSettings readCfg = new ReadSettings();
+                // Only the exact text "true" sets the flag.
+                saveLayout = readCfg.ReadString("RealTimeTestManager", "SaveViewSettings", "false") == "true";
             }
             catch (Exception)
             {

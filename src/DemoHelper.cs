@@ -223,7 +223,18 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
                     {
                         // Archives unpack into the same folder they were copied to, overwriting
                         // existing files, so their entries end up next to the archive.
-                        ZipFile.ExtractToDirectory(targetFilePath, target.FullName, true);
+                        using (ZipArchive archive = ZipFile.OpenRead(targetFilePath))
+                        {
+                            foreach (ZipArchiveEntry entry in archive.Entries)
+                            {
+                                string entryPath = Path.Combine(target.FullName, entry.FullName);
+                                Directory.CreateDirectory(Path.GetDirectoryName(entryPath));
+                                if (entry.Name.Length > 0)
+                                {
+                                    entry.ExtractToFile(entryPath, true);
+                                }
+                            }
+                        }
                     }
                 }
 

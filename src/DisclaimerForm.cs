@@ -171,7 +171,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
                     base.ShowDialog();
 
                     // After closing, an unchecked box stores the current version. A checked box
-                    // stores null, so the warning appears again at the next start.
+                    // stores an empty Id, so the warning appears again at the next start.
                     if (!this.checkBox.Checked)
                     {
                         // write the new value to disclaimer registry settings

@@ -44,6 +44,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
 
     public class NativeMethods
     {
+        public const int SB_VERT = (int)ScrollBarDirection.SB_VERT;
+
         [DllImport("user32.dll")]
         private static extern bool GetScrollInfo(IntPtr hwnd, int bar, ref SCROLLINFO scrollInfo);
 

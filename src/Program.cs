@@ -22,9 +22,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
                 // activate standard Windows colors and controls
                 Application.EnableVisualStyles();
                 // These settings must be applied before the first window is created, or WinForms
-                // throws.
+                // throws. System-aware DPI is declared in app.manifest on this framework.
                 Application.SetCompatibleTextRenderingDefault(false);
-                Application.SetHighDpiMode(HighDpiMode.SystemAware);
 
                 // show disclaimer
                 if (ShowDisclaimer())

@@ -27,8 +27,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
 
             // The version and release come from the installation set, so the labels show installed
             // values, not the assembly version.
-            String version = torneTec.SessionManager.Initialization.Information.GetVersionStringFromInstallationSet();
-            String release = torneTec.SessionManager.Initialization.Information.GetReleaseStringFromInstallationSet();
+            String version = Information.GetVersionStringFromInstallationSet();
+            String release = Information.GetReleaseStringFromInstallationSet();
 
             this.labelVersion.Text = String.Format(Properties.Resources.SPLASH_VERSION, release, version);
             this.labelCopyright.Text = Properties.Resources.SPLASH_COPYRIGHT;
