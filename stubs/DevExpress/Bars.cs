@@ -350,7 +350,7 @@ namespace DevExpress.XtraBars
                 {
                     strip.Dock = System.Windows.Forms.DockStyle.Fill;
                     bar.DockControl.Controls.Add(strip);
-                    bar.DockControl.Height = strip.PreferredSize.Height;
+                    bar.DockControl.Height = Math.Max(bar.DockControl.Height, strip.PreferredSize.Height);
                     bar.DockControl.Visible = bar.Visible;
                 }
                 if (strip is MenuStrip menu)

@@ -76,9 +76,12 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.PlatformNavigator
             menu.Items.Add(new ToolStripSeparator());
             menu.Items.Add(new ToolStripMenuItem("Load Application", null, (s, e) => SetApplicationState(ApplicationState.Loaded)) { Name = "Load" });
             menu.Items.Add(new ToolStripMenuItem("Unload Application", null, (s, e) => SetApplicationState(ApplicationState.Unloaded)) { Name = "Unload" });
-            menu.Opening += (s, e) => e.Cancel = SelectedPlatform == null;
+            menu.Opening += (s, e) =>
+            {
+                tree.SelectedNode = tree.GetNodeAt(tree.PointToClient(Cursor.Position)) ?? tree.SelectedNode;
+                e.Cancel = SelectedPlatform == null;
+            };
             tree.ContextMenuStrip = menu;
-            tree.NodeMouseClick += (s, e) => tree.SelectedNode = e.Node;
             Controls.Add(tree);
             InitializationSucceeded = ReadPlatforms();
         }
@@ -158,7 +161,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.PlatformNavigator
             foreach (KeyValuePair<string, BoardType> platform in platforms)
             {
                 applications.TryGetValue(platform.Key, out ApplicationState state);
-                root.Nodes.Add(new TreeNode($"{platform.Key} ({platform.Value}, application {state.ToString().ToLower()})") { Tag = platform.Key, Name = platform.Key });
+                root.Nodes.Add(new TreeNode($"{platform.Key}: {state.ToString().ToLower()}") { Tag = platform.Key, Name = platform.Key });
             }
             root.Expand();
         }
