@@ -5,8 +5,9 @@ using System.IO;
 namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
 {
     /// <summary>
-    /// Opens the pages and folders of the torneTec help with the system's viewer. Each help file is
-    /// a folder below the help desk path; a topic is a page "topic.html" in it.
+    /// Opens the pages and folders of the torneTec help with the system's viewer, through Explorer as
+    /// the demos folder is opened. Each help file is a folder below the help desk path; a topic is a
+    /// page "topic.html" in it.
     /// </summary>
     public static class HelpAdapter
     {
@@ -61,7 +62,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
         {
             try
             {
-                Process.Start(path);
+                Process.Start("explorer.exe", "\"" + path + "\"");
             }
             catch (Exception ex)
             {

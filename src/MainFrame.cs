@@ -623,18 +623,18 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
 
         /// <summary>
         /// The plugin, navigator, controls, images and layout streams are disposed on every call,
-        /// whatever the value of disposing. The designer components are disposed only when
-        /// disposing is true.
+        /// whatever the value of disposing, as far as the constructor got to create them. The
+        /// designer components are disposed only when disposing is true.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            this.plugin.Dispose();
-            this.platformNavigator.Dispose();
-            this.logViewControl.Dispose();
-            this.sequenceControl.Dispose();
-            this.imageCollection.Dispose();
-            this.defaultBarManagerLayoutStream.Dispose();
-            this.defaultDockManagerLayoutStream.Dispose();
+            this.plugin?.Dispose();
+            this.platformNavigator?.Dispose();
+            this.logViewControl?.Dispose();
+            this.sequenceControl?.Dispose();
+            this.imageCollection?.Dispose();
+            this.defaultBarManagerLayoutStream?.Dispose();
+            this.defaultDockManagerLayoutStream?.Dispose();
 
             if (disposing && (components != null))
             {
