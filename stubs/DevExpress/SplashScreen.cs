@@ -23,7 +23,7 @@ namespace DevExpress.XtraSplashScreen
         {
             Form splash = (Form)Activator.CreateInstance(splashFormType);
             splash.Show();
-            splash.Refresh();
+            Application.DoEvents();
             parentForm.Shown += (sender, e) => splash.Close();
         }
     }
