@@ -285,6 +285,30 @@ namespace DevExpress.XtraBars
 
     public class BarManager : Component, ISupportInitialize
     {
+        /// <summary>
+        /// A layout is a header line, then a line of tab-separated fields for each bar or panel.
+        /// </summary>
+        internal static void WriteLayout(Stream stream, string header, IEnumerable<object[]> rows)
+        {
+            StreamWriter writer = new StreamWriter(stream);
+            writer.WriteLine(header);
+            foreach (object[] row in rows)
+            {
+                writer.WriteLine(string.Join("\t", row));
+            }
+            writer.Flush();
+        }
+
+        internal static IEnumerable<string[]> ReadLayout(Stream stream, string header)
+        {
+            string[] lines = new StreamReader(stream).ReadToEnd().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+            if (lines.Length == 0 || lines[0] != header)
+            {
+                throw new InvalidDataException("The data is no " + header + ".");
+            }
+            return lines.Skip(1).Select(line => line.Split('\t')).ToList();
+        }
+
         private bool initialized;
 
         public BarManager(IContainer container)
@@ -371,10 +395,7 @@ namespace DevExpress.XtraBars
 
         public void SaveLayoutToStream(Stream stream)
         {
-            StreamWriter writer = new StreamWriter(stream);
-            writer.WriteLine("BarLayout");
-            Bars.ForEach(bar => writer.WriteLine(bar.BarName + "\t" + bar.Visible));
-            writer.Flush();
+            WriteLayout(stream, "BarLayout", Bars.Select(bar => new object[] { bar.BarName, bar.Visible }));
         }
 
         /// <summary>
@@ -382,12 +403,7 @@ namespace DevExpress.XtraBars
         /// </summary>
         public void RestoreLayoutFromStream(Stream stream)
         {
-            string[] lines = new StreamReader(stream).ReadToEnd().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
-            if (lines.Length == 0 || lines[0] != "BarLayout")
-            {
-                throw new InvalidDataException("The data is no bar layout.");
-            }
-            foreach (string[] fields in lines.Skip(1).Select(line => line.Split('\t')))
+            foreach (string[] fields in ReadLayout(stream, "BarLayout"))
             {
                 bool visible = bool.Parse(fields[1]);
                 Bars.Where(bar => bar.BarName == fields[0]).ToList().ForEach(bar => bar.Visible = visible);

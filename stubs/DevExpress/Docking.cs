@@ -168,10 +168,7 @@ namespace DevExpress.XtraBars.Docking
 
         public void SaveLayoutToStream(Stream stream)
         {
-            StreamWriter writer = new StreamWriter(stream);
-            writer.WriteLine("DockLayout");
-            RootPanels.ForEach(panel => writer.WriteLine(string.Join("\t", panel.ID, panel.Visible, panel.Dock, panel.Width, panel.Height)));
-            writer.Flush();
+            BarManager.WriteLayout(stream, "DockLayout", RootPanels.Select(panel => new object[] { panel.ID, panel.Visible, panel.Dock, panel.Width, panel.Height }));
         }
 
         /// <summary>
@@ -179,12 +176,7 @@ namespace DevExpress.XtraBars.Docking
         /// </summary>
         public void RestoreLayoutFromStream(Stream stream)
         {
-            string[] lines = new StreamReader(stream).ReadToEnd().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
-            if (lines.Length == 0 || lines[0] != "DockLayout")
-            {
-                throw new InvalidDataException("The data is no dock layout.");
-            }
-            foreach (string[] fields in lines.Skip(1).Select(line => line.Split('\t')))
+            foreach (string[] fields in BarManager.ReadLayout(stream, "DockLayout"))
             {
                 Guid id = new Guid(fields[0]);
                 bool visible = bool.Parse(fields[1]);
