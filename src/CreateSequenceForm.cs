@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -23,6 +24,11 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
         private readonly BoardType boardType;
         private readonly string[] modulePaths;
         private readonly ComboBox comboBoxRecentFiles = new ComboBox();
+
+        /// <summary>
+        /// The recent file index (1-10) of each entry of the combo box.
+        /// </summary>
+        private readonly List<int> recentFileIndexes = new List<int>();
 
         public CreateSequenceForm(UserControl createSequenceControl, string boardName, BoardType boardType, string[] modulePaths)
         {
@@ -51,6 +57,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
                 if (ConfigurationAdapter.ReadRecentFile(i, out recentFile, out ignoreMissingModule, out channel, out priority, out description) && recentFile != string.Empty)
                 {
                     this.comboBoxRecentFiles.Items.Add(recentFile);
+                    this.recentFileIndexes.Add(i);
                 }
             }
             this.comboBoxRecentFiles.SelectedIndexChanged += new EventHandler(this.comboBoxRecentFiles_SelectedIndexChanged);
@@ -76,22 +83,15 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
         /// </summary>
         private void comboBoxRecentFiles_SelectedIndexChanged(object sender, EventArgs e)
         {
-            for (int i = 1; i <= RecentFileCount; i++)
-            {
-                string recentFile, channel, description;
-                bool ignoreMissingModule;
-                int priority;
-                ConfigurationAdapter.ReadRecentFile(i, out recentFile, out ignoreMissingModule, out channel, out priority, out description);
-                if (recentFile == (string)this.comboBoxRecentFiles.SelectedItem)
-                {
-                    this.createSequenceControl.SequenceFile = recentFile;
-                    this.createSequenceControl.IgnoreMissingModule = ignoreMissingModule;
-                    this.createSequenceControl.SequenceChannel = channel;
-                    this.createSequenceControl.Priority = priority;
-                    this.createSequenceControl.Description = description;
-                    break;
-                }
-            }
+            string recentFile, channel, description;
+            bool ignoreMissingModule;
+            int priority;
+            ConfigurationAdapter.ReadRecentFile(this.recentFileIndexes[this.comboBoxRecentFiles.SelectedIndex], out recentFile, out ignoreMissingModule, out channel, out priority, out description);
+            this.createSequenceControl.SequenceFile = recentFile;
+            this.createSequenceControl.IgnoreMissingModule = ignoreMissingModule;
+            this.createSequenceControl.SequenceChannel = channel;
+            this.createSequenceControl.Priority = priority;
+            this.createSequenceControl.Description = description;
         }
 
         /// <summary>

@@ -51,6 +51,20 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
         public void Start()
         {
             Exception error = null;
+            Form dialog = null;
+            if (showProgress)
+            {
+                dialog = new Form();
+                dialog.Text = caption;
+                dialog.ClientSize = new Size(360, 80);
+                dialog.FormBorderStyle = FormBorderStyle.FixedDialog;
+                dialog.StartPosition = FormStartPosition.CenterParent;
+                dialog.ControlBox = false;
+                dialog.ShowInTaskbar = false;
+                dialog.Controls.Add(new ProgressBar { Dock = DockStyle.Bottom, Style = ProgressBarStyle.Marquee });
+                dialog.Controls.Add(new Label { Dock = DockStyle.Fill, Padding = new Padding(10), Text = text });
+            }
+
             Thread thread = new Thread(() =>
             {
                 try
@@ -61,30 +75,18 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
                 {
                     error = ex;
                 }
+                finally
+                {
+                    dialog?.BeginInvoke(new MethodInvoker(dialog.Close));
+                }
             });
 
-            if (showProgress)
+            if (dialog != null)
             {
-                using (Form dialog = new Form())
+                using (dialog)
                 {
-                    dialog.Text = caption;
-                    dialog.ClientSize = new Size(360, 80);
-                    dialog.FormBorderStyle = FormBorderStyle.FixedDialog;
-                    dialog.StartPosition = FormStartPosition.CenterParent;
-                    dialog.ControlBox = false;
-                    dialog.ShowInTaskbar = false;
-                    dialog.Controls.Add(new ProgressBar { Dock = DockStyle.Bottom, Style = ProgressBarStyle.Marquee });
-                    dialog.Controls.Add(new Label { Dock = DockStyle.Fill, Padding = new Padding(10), Text = text });
                     // The work starts once the dialog shows, so that it can be closed from the worker.
-                    dialog.Shown += (sender, e) =>
-                    {
-                        thread.Start();
-                        new Thread(() =>
-                        {
-                            thread.Join();
-                            dialog.BeginInvoke(new MethodInvoker(dialog.Close));
-                        }).Start();
-                    };
+                    dialog.Shown += (sender, e) => thread.Start();
                     dialog.ShowDialog();
                 }
             }
