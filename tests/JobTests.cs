@@ -22,18 +22,29 @@ public class JobTests
     public void Job01_AcceptEnabledOnlyAtTheEndStoresTheAcceptanceAndSkipsTheNextDisclaimer()
     {
         Ui.Fresh();
-        bool enabledBefore = true, enabledAfter = false;
+        bool enabledAfterResize = true, enabledPartWay = true, enabledAtTheEnd = false;
         Ui.OnDialog(d =>
         {
-            enabledBefore = Ui.All(d).OfType<Button>().First(b => b.Name == "buttonAccept").Enabled;
+            Button accept = Ui.All(d).OfType<Button>().First(b => b.Name == "buttonAccept");
+            RichTextBox text = Ui.All(d).OfType<RichTextBox>().First();
             d.Width += 20;
-            enabledAfter = Ui.All(d).OfType<Button>().First(b => b.Name == "buttonAccept").Enabled;
+            Ui.Pump(100);
+            enabledAfterResize = accept.Enabled;
+            text.SelectionStart = text.Text.IndexOf("Demo sequences");
+            text.ScrollToCaret();
+            Ui.Pump(100);
+            enabledPartWay = accept.Enabled;
+            text.SelectionStart = text.TextLength;
+            text.ScrollToCaret();
+            Ui.Pump(100);
+            enabledAtTheEnd = accept.Enabled;
             Ui.All(d).OfType<CheckBox>().First().Checked = false;
             Ui.Click(d, "Accept");
         });
         Assert.True(new DisclaimerForm().ShowDialog(false));
-        Assert.False(enabledBefore);
-        Assert.True(enabledAfter);
+        Assert.False(enabledAfterResize);
+        Assert.False(enabledPartWay);
+        Assert.True(enabledAtTheEnd);
         bool shownAgain = false;
         Ui.OnDialog(d => { shownAgain = true; Ui.Click(d, "Decline"); });
         Assert.True(new DisclaimerForm().ShowDialog(false));

@@ -24,7 +24,10 @@ public class RuleTests
         Ui.Fresh();
         Ui.OnDialog(d =>
         {
-            d.Width += 20;
+            RichTextBox text = Ui.All(d).OfType<RichTextBox>().First();
+            text.SelectionStart = text.TextLength;
+            text.ScrollToCaret();
+            Ui.Pump(100);
             Ui.All(d).OfType<CheckBox>().First().Checked = alwaysShow;
             Ui.Click(d, button);
         });
