@@ -121,7 +121,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
                     string recentFile, channel, description;
                     bool ignoreMissingModule;
                     int priority;
-                    if (ConfigurationAdapter.ReadRecentFile(i, out recentFile, out ignoreMissingModule, out channel, out priority, out description) && recentFile != string.Empty)
+                    if (ConfigurationAdapter.ReadRecentFile(i, out recentFile, out ignoreMissingModule, out channel, out priority, out description))
                     {
                         ConfigurationAdapter.WriteRecentFile(i + 1, recentFile, ignoreMissingModule, channel, priority, description);
                     }

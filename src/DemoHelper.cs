@@ -227,7 +227,12 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
                         {
                             foreach (ZipArchiveEntry entry in archive.Entries)
                             {
-                                string entryPath = Path.Combine(target.FullName, entry.FullName);
+                                string entryPath = Path.GetFullPath(Path.Combine(target.FullName, entry.FullName));
+                                // Like ZipFile.ExtractToDirectory, an entry that leads outside the folder is refused.
+                                if (!entryPath.StartsWith(target.FullName.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar))
+                                {
+                                    throw new IOException(string.Format("The entry {0} lies outside the folder {1}.", entry.FullName, target.FullName));
+                                }
                                 Directory.CreateDirectory(Path.GetDirectoryName(entryPath));
                                 if (entry.Name.Length > 0)
                                 {

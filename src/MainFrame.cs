@@ -358,8 +358,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
         }
 
         /// <summary>
-        /// Clears the stored layout and restores only the bar layout from the startup snapshot.
-        /// Position must be reset first, because the stream is left at its end after it is written
+        /// Clears the stored layout and restores the dock and bar layouts from the startup snapshots.
+        /// Position must be reset first, because a stream is left at its end after it is written
         /// or read. The status bar is hidden again to match the startup state.
         /// </summary>
         private void menuBarButtonItemReset_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -368,6 +368,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
             {
                 ConfigurationAdapter.WriteLayout(string.Empty, string.Empty);
 
+                this.defaultDockManagerLayoutStream.Position = 0;
+                this.dockManager.RestoreLayoutFromStream(this.defaultDockManagerLayoutStream);
                 this.defaultBarManagerLayoutStream.Position = 0;
                 this.barManager.RestoreLayoutFromStream(this.defaultBarManagerLayoutStream);
                 this.statusBar.Visible = false;

@@ -118,6 +118,7 @@ public class JobTests
         Ui.Menu(frame, "menuBarCheckItemStatusbar");
         Ui.Menu(frame, "menuBarButtonItemReset");
         Assert.False(Ui.Field<Bar>(frame, "statusBar").Visible);
+        Assert.True(Ui.Field<DockPanel>(frame, "dockPanelLog").Visible && Ui.Item(frame, "menuBarCheckItemControlbarsLog").Checked);
         Assert.True(ConfigurationAdapter.ReadLayout(out string dock, out string bar));
         Assert.Equal(string.Empty, dock + bar);
         frame.Close();

@@ -259,4 +259,24 @@ public class RuleTests
         Assert.Equal(string.Empty, recent);
         frame.Close();
     }
+
+    [Fact]
+    public void AGapAmongTheRecentFilesMovesDownWithThem()
+    {
+        string root = Ui.Fresh();
+        Ui.Write(@"PlatformNavigator\Platforms", "Bench1", "Simulator");
+        ConfigurationAdapter.WriteRecentFile(1, "a.txt", false, "C0", 1, "a");
+        ConfigurationAdapter.WriteRecentFile(3, "c.txt", false, "C0", 1, "c");
+        string file = Ui.SequenceFile(root);
+        MainFrame frame = Ui.Start();
+        Ui.OnDialog(d => { Ui.All(d).OfType<TextBox>().First().Text = file; Ui.Click(d, "OK"); });
+        Ui.Command(frame, "Bench1", "NewSequence");
+        string[] recent = Enumerable.Range(1, 4).Select(i =>
+        {
+            ConfigurationAdapter.ReadRecentFile(i, out string name, out _, out _, out _, out _);
+            return name;
+        }).ToArray();
+        Assert.Equal(new[] { file, "a.txt", "", "c.txt" }, recent);
+        frame.Close();
+    }
 }
