@@ -30,13 +30,9 @@ public class JobTests
             d.Width += 20;
             Ui.Pump(100);
             enabledAfterResize = accept.Enabled;
-            text.SelectionStart = text.Text.IndexOf("Demo sequences");
-            text.ScrollToCaret();
-            Ui.Pump(100);
+            Ui.ScrollTo(text, text.Text.IndexOf("Demo sequences"));
             enabledPartWay = accept.Enabled;
-            text.SelectionStart = text.TextLength;
-            text.ScrollToCaret();
-            Ui.Pump(100);
+            Ui.ScrollTo(text, text.TextLength);
             enabledAtTheEnd = accept.Enabled;
             Ui.All(d).OfType<CheckBox>().First().Checked = false;
             Ui.Click(d, "Accept");

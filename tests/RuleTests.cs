@@ -25,9 +25,7 @@ public class RuleTests
         Ui.OnDialog(d =>
         {
             RichTextBox text = Ui.All(d).OfType<RichTextBox>().First();
-            text.SelectionStart = text.TextLength;
-            text.ScrollToCaret();
-            Ui.Pump(100);
+            Ui.ScrollTo(text, text.TextLength);
             Ui.All(d).OfType<CheckBox>().First().Checked = alwaysShow;
             Ui.Click(d, button);
         });

@@ -128,6 +128,16 @@ static class Ui
         }
     }
 
+    /// <summary>
+    /// Scrolls the text until the position shows, as a reader would, and lets the form handle the scroll.
+    /// </summary>
+    public static void ScrollTo(RichTextBox text, int position)
+    {
+        text.SelectionStart = position;
+        text.ScrollToCaret();
+        Pump(100);
+    }
+
     public static T Field<T>(object owner, string name)
     {
         return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
