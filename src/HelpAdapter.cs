@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 
+using torneTec.Common.MessageHandler;
+
 namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
 {
     /// <summary>
@@ -66,8 +68,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
             }
             catch (Exception ex)
             {
-                MessageHelper.Instance.SubmitMessage(ex, torneTec.Common.MessageHandler.Severity.Error, torneTec.Common.MessageHandler.DialogFormat.Modal,
-                    MessageHelper.Instance.SubmitMessage(path, torneTec.Common.MessageHandler.Severity.Error, torneTec.Common.MessageHandler.DialogFormat.Modal, null));
+                MessageHelper.Instance.SubmitMessage(ex, Severity.Error, DialogFormat.Modal, MessageHelper.Instance.SubmitMessage(path, Severity.Error, DialogFormat.Modal, null));
             }
         }
     }
