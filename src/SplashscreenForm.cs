@@ -10,11 +10,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
     public class SplashscreenForm : SplashScreen
     {
         private IContainer? components = null;
-
-        /// <summary>
-        /// Declared volatile although it is only assigned in InitializeComponent.
-        /// </summary>
-        private volatile Panel panel;
+        private Panel panel;
         private Label labelVersion;
         private Label labelBuild;
         private Label labelCopyright;
