@@ -136,8 +136,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
             bool success = false;
 
             bool userHadAccepted = false;
-            System.Version rttVersion = null;
-            rttVersion = Information.GetVersion();
+            System.Version rttVersion = Information.GetVersion();
             // Without a version the form is never shown and the method returns false.
             if (rttVersion != null)
             {
