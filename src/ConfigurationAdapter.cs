@@ -23,8 +23,8 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
         {
             bool returnValue = true;
             string tempVersion;
-            // A missing, empty or non-Base64 stored Id makes the read fail, so the result is false
-            // and the disclaimer counts as not accepted.
+            // A missing or empty stored Id reads as an empty text, which matches no version, and a
+            // non-Base64 Id makes the read fail: either way the disclaimer counts as not accepted.
             returnValue = ReadCurrentRTTMInstallation(out tempVersion);
             if (returnValue)
             {
