@@ -52,7 +52,7 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
             bool returnValue = true;
             try
             {
-                string getter;
+                string ignoreMissingModule;
                 ReadSettings readCfg = new ReadSettings();
 
                 // create SubSectionName
@@ -62,9 +62,9 @@ namespace torneTec.RealTimeTesting.RealTimeTestManager.GUI
 
                 // Only the exact lowercase text "false" maps to false; any other stored text,
                 // including "False" or an empty string, is read as true.
-                getter = readCfg.ReadString(subSectionName, @"IgnoreMissingModule", "false");
+                ignoreMissingModule = readCfg.ReadString(subSectionName, @"IgnoreMissingModule", "false");
                 // string to bool:
-                if (getter == "false")
+                if (ignoreMissingModule == "false")
                 {
                     recentIgnoreMissingModule = false;
                 }
