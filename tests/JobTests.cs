@@ -19,7 +19,7 @@ using Xunit;
 public class JobTests
 {
     [Fact]
-    public void Job01_AcceptEnabledOnlyAtTheEndStoresTheAcceptanceAndSkipsTheNextDisclaimer()
+    public void AcceptEnabledOnlyAtTheEndStoresTheAcceptanceAndSkipsTheNextDisclaimer()
     {
         Ui.Fresh();
         bool enabledAfterResize = true, enabledPartWay = true, enabledAtTheEnd = false;
@@ -49,7 +49,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_SplashShowsReleaseAndVersionOfTheInstallationSetUntilTheMainWindowShows()
+    public void SplashShowsReleaseAndVersionOfTheInstallationSetUntilTheMainWindowShows()
     {
         Ui.Fresh();
         string guid = Resources.IMPLEMENTATION_GUID_RELEASE_X64.ToUpper();
@@ -65,7 +65,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_LogShowsStartEntriesThenPluginNavigatorAndMessageServiceEntries()
+    public void LogShowsStartEntriesThenPluginNavigatorAndMessageServiceEntries()
     {
         Ui.Fresh();
         Ui.Write("RealTimeTestManager", "SeekPlatformsOnStartup", "true");
@@ -83,7 +83,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_ViewMenuShowsAndHidesBarsAndPanelsInStep()
+    public void ViewMenuShowsAndHidesBarsAndPanelsInStep()
     {
         Ui.Fresh();
         MainFrame frame = Ui.Start();
@@ -101,7 +101,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_SavedLayoutIsRestoredAtTheNextStartAndResetClearsIt()
+    public void SavedLayoutIsRestoredAtTheNextStartAndResetClearsIt()
     {
         Ui.Fresh();
         Ui.Write("RealTimeTestManager", "SaveViewSettings", "true");
@@ -121,7 +121,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_RegisterRefreshAndRemovePlatformsFromTheToolsMenu()
+    public void RegisterRefreshAndRemovePlatformsFromTheToolsMenu()
     {
         Ui.Fresh();
         MainFrame frame = Ui.Start();
@@ -136,7 +136,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_ConnectShowsThePleaseWaitProgressWhileThePluginConnects()
+    public void ConnectShowsThePleaseWaitProgressWhileThePluginConnects()
     {
         Ui.Fresh();
         Ui.Write(@"PlatformNavigator\Platforms", "Bench1", "Simulator");
@@ -150,7 +150,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_NewSequenceAsksForAFileCreatesTheSequenceAndStoresItAsMostRecent()
+    public void NewSequenceAsksForAFileCreatesTheSequenceAndStoresItAsMostRecent()
     {
         string root = Ui.Fresh();
         Ui.Write(@"PlatformNavigator\Platforms", "Bench1", "Simulator");
@@ -181,7 +181,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_LoadingAnApplicationOnAPlatformWithSequencesConnectsIt()
+    public void LoadingAnApplicationOnAPlatformWithSequencesConnectsIt()
     {
         string root = Ui.Fresh();
         Ui.Write(@"PlatformNavigator\Platforms", "Bench1", "Simulator");
@@ -193,7 +193,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_UnzipDemosCopiesAndUnpacksTheDemosAndExploreOpensThem()
+    public void UnzipDemosCopiesAndUnpacksTheDemosAndExploreOpensThem()
     {
         string root = Ui.Fresh();
         string release = "T" + Guid.NewGuid().ToString("N");
@@ -238,7 +238,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_GeneralPropertiesSetTheSettingsThatTheMainWindowReadsAndOpenTheirHelpTopic()
+    public void GeneralPropertiesSetTheSettingsThatTheMainWindowReadsAndOpenTheirHelpTopic()
     {
         string root = Ui.Fresh();
         string caption = null;
@@ -262,7 +262,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_HelpMenuAndF1OpenTheirPages()
+    public void HelpMenuAndF1OpenTheirPages()
     {
         string root = Ui.Fresh();
         string online = Path.Combine(root, "help", "Online");
@@ -279,7 +279,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_AboutShowsVersionsAndItsDisclaimerDecidesTheNextStart()
+    public void AboutShowsVersionsAndItsDisclaimerDecidesTheNextStart()
     {
         Ui.Fresh();
         ConfigurationAdapter.WriteCurrentRTTMInstallation(Information.GetVersion());
@@ -308,7 +308,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_ExitAndAltF4CloseAndCleanUp()
+    public void ExitAndAltF4CloseAndCleanUp()
     {
         string root = Ui.Fresh();
         ConfigurationAdapter.WriteLayout("dock", "bar");
@@ -328,7 +328,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_AnExceptionWhileStartingShowsTheCouldNotLoadError()
+    public void AnExceptionWhileStartingShowsTheCouldNotLoadError()
     {
         Ui.Fresh();
         ConfigurationAdapter.WriteCurrentRTTMInstallation(Information.GetVersion());
@@ -341,7 +341,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_SettingsCallsReadBackWhatWasWritten()
+    public void SettingsCallsReadBackWhatWasWritten()
     {
         string root = Ui.Fresh();
         string python = Path.Combine(root, "py38");
@@ -370,7 +370,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_MessagesReachTheLogAndTheDialogShowsTheirDetails()
+    public void MessagesReachTheLogAndTheDialogShowsTheirDetails()
     {
         Ui.Fresh();
         MainFrame frame = Ui.Start();
